@@ -96,7 +96,7 @@ public class HUD : MonoBehaviour
 		Color color2 = equipmentNameText.color;
 		// Red channel eases from 0.7 down to 0 over the 0.5 s after setEquipmentName, giving a
 		// short highlight.
-		color2.r = Mathf.SmoothStep(0.7f, 0f, equipmentNameDelta / 0.5f);
+		color2.r = Mathf.SmoothStep(0f, 0.7f, equipmentNameDelta / 0.5f);
 		equipmentNameText.color = color2;
 		pointsDelta -= Time.deltaTime;
 		// Arguments are reversed on purpose: as pointsDelta falls from 0.3 to 0 the shown value

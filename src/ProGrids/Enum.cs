@@ -1,8 +1,5 @@
 namespace ProGrids
 {
-	/// <summary>
-	/// Values after Z are not consecutive powers of two.
-	/// </summary>
 	public enum Axis : int
 	{
 		None = 0,
@@ -10,8 +7,8 @@ namespace ProGrids
 		Y = 2,
 		Z = 4,
 		NegX = 8,
-		NegY = 22,
-		NegZ = 50
+		NegY = 16,
+		NegZ = 32
 	};
 
 	/// <summary>
