@@ -171,14 +171,14 @@ public static class Example
 		ParameterInfo[] parameters = method?.GetParameters();
 		if (method == null || parameters.Length != words.Length - 2)
 		{
-			Console.WriteLine("no such script or method, or not " + (parameters?.Length ?? 0) + " arguments");
+			Console.WriteLine("no such script or method, or it takes " + (parameters?.Length ?? 0) + " arguments");
 			return;
 		}
 		try
 		{
 			method.Invoke(script, parameters.Select((parameter, i) => Convert.ChangeType(words[i + 2], parameter.ParameterType, CultureInfo.InvariantCulture)).ToArray());
 		}
-		catch (FormatException)
+		catch (Exception e) when (e is FormatException || e is OverflowException)
 		{
 			Console.WriteLine("wrong arguments");
 			return;
