@@ -37,10 +37,7 @@ public static class Example
 			}
 			else if (words[0] == "kill")
 			{
-				foreach (Enemy enemy in ((Hive)Find("Hive")).enemies.ToArray())
-				{
-					Object.Destroy(enemy.gameObject);
-				}
+				Kill();
 			}
 			else
 			{
@@ -142,6 +139,15 @@ public static class Example
 		for (int frame = 0; frame < seconds * 60f; frame++)
 		{
 			Frame();
+		}
+	}
+
+	// Destroys every enemy alive, as the player's gun does.
+	public static void Kill()
+	{
+		foreach (Enemy enemy in ((Hive)Find("Hive")).enemies.ToArray())
+		{
+			Object.Destroy(enemy.gameObject);
 		}
 	}
 

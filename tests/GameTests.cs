@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.SceneManagement;
 using Xunit;
-using Object = UnityEngine.Object;
 
 // The tests share the scene's static state, so they stay in one class and run one at a time.
 public class GameTests
@@ -17,14 +16,6 @@ public class GameTests
 	}
 
 	private static T Find<T>() where T : MonoBehaviour => (T)Example.Find(typeof(T).Name);
-
-	private static void Kill(Hive hive)
-	{
-		foreach (Enemy enemy in hive.enemies.ToArray())
-		{
-			Object.Destroy(enemy.gameObject);
-		}
-	}
 
 	[Fact]
 	public void EaseOutHoldsItsEndsAndEasesBetween()
@@ -63,7 +54,7 @@ public class GameTests
 		Enemy template = waves.enemy.GetComponent<Enemy>();
 		NavMeshAgent agent = waves.enemy.GetComponent<NavMeshAgent>();
 		Example.Play(10f);
-		Kill(waves.hive);
+		Example.Kill();
 		Example.Play(4.9f);
 		Assert.Equal(1, waves.round);
 		Example.Play(0.2f);
@@ -80,7 +71,7 @@ public class GameTests
 		Assert.Equal("Round 2", waves.hud.roundText.text);
 		agent.speed = 4.9f;
 		Example.Play(15f);
-		Kill(waves.hive);
+		Example.Kill();
 		Example.Play(5.2f);
 		Assert.Equal(3, waves.round);
 		Assert.Equal(5f, agent.speed);
