@@ -112,8 +112,7 @@ public class HUD : MonoBehaviour
 			{
 				seedInfoText.text = "Ammo Seeds";
 			}
-			Text text = seedInfoText;
-			text.text = text.text + " " + player.seedCount.ToString("n0");
+			seedInfoText.text += " " + player.seedCount.ToString("n0");
 		}
 		else
 		{
