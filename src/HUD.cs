@@ -93,11 +93,11 @@ public class HUD : MonoBehaviour
 		}
 		infoMessageDelta -= Time.deltaTime;
 		equipmentNameDelta -= Time.deltaTime;
-		Color color2 = equipmentNameText.color;
+		Color nameColor = equipmentNameText.color;
 		// Red channel eases from 0.7 down to 0 over the 0.5 s after setEquipmentName, giving a
 		// short highlight.
-		color2.r = Mathf.SmoothStep(0f, 0.7f, equipmentNameDelta / 0.5f);
-		equipmentNameText.color = color2;
+		nameColor.r = Mathf.SmoothStep(0f, 0.7f, equipmentNameDelta / 0.5f);
+		equipmentNameText.color = nameColor;
 		pointsDelta -= Time.deltaTime;
 		// Arguments are reversed on purpose: as pointsDelta falls from 0.3 to 0 the shown value
 		// moves from pointsFrom to pointsTo. Lerp clamps, so it rests on pointsTo afterwards.
@@ -144,9 +144,9 @@ public class HUD : MonoBehaviour
 		// offsets instead of snapping.
 		gunModel.transform.position = Vector3.Lerp(gunModel.transform.position, gunModelParent.transform.position + gunModelBobPos + gunModelReloadPos, Time.deltaTime * 20f);
 		wateringCanTiltDelta -= Time.deltaTime;
-		Vector3 eulerAngles2 = wateringCanModel.transform.eulerAngles;
-		eulerAngles2.x = Mathf.SmoothStep(0f, 50f, wateringCanTiltDelta / 0.5f);
-		wateringCanModel.transform.eulerAngles = eulerAngles2;
+		Vector3 canAngles = wateringCanModel.transform.eulerAngles;
+		canAngles.x = Mathf.SmoothStep(0f, 50f, wateringCanTiltDelta / 0.5f);
+		wateringCanModel.transform.eulerAngles = canAngles;
 		// The watering can reuses the gun's bob offset so both items sway together.
 		wateringCanModel.transform.position = Vector3.Lerp(wateringCanModel.transform.position, wateringCanParent.transform.position + gunModelBobPos + wateringCanPos, Time.deltaTime * 20f);
 		roundTextBigDelta -= Time.deltaTime;
@@ -210,10 +210,10 @@ public class HUD : MonoBehaviour
 			gunBobDelta = 0f;
 		}
 		gunBobDelta += Time.deltaTime * strength;
-		float num = Mathf.Sin(gunBobDelta * 12f) * 0.05f;
+		float bobY = Mathf.Sin(gunBobDelta * 12f) * 0.05f;
 		// Sideways sway runs at half the vertical frequency, tracing a figure-eight.
-		float num2 = Mathf.Sin(gunBobDelta * 6f) * 0.1f;
-		gunModelBobPos = new Vector3(num2, num, 0f);
+		float bobX = Mathf.Sin(gunBobDelta * 6f) * 0.1f;
+		gunModelBobPos = new Vector3(bobX, bobY, 0f);
 	}
 
 	public void reloadGun(bool gunDown)

@@ -102,11 +102,11 @@ public class Menu : MonoBehaviour
 		{
 			// Scaled time is used here, so this sequence would stop if timeScale were 0.
 			gameOverDelta -= Time.deltaTime;
-			Color color2 = gameOverText.color;
+			Color textColor = gameOverText.color;
 			// Game-over text fades in over 10 s; the camera then watches the player from the
 			// anchor.
-			color2.a = Mathf.SmoothStep(1f, 0f, gameOverDelta / 10f);
-			gameOverText.color = color2;
+			textColor.a = Mathf.SmoothStep(1f, 0f, gameOverDelta / 10f);
+			gameOverText.color = textColor;
 			mainCamera.transform.position = gameOverTrackAnchor.transform.position;
 			mainCamera.transform.LookAt(player.transform.position);
 			// Only after the text has fully appeared does the second 10 s fade to black start,
@@ -114,9 +114,9 @@ public class Menu : MonoBehaviour
 			if (gameOverDelta <= 0f)
 			{
 				fadeImage.enabled = true;
-				Color color3 = fadeImage.color;
-				color3.a = Utility.easeOut(1f, 0f, watchGameOverDelta / 10f);
-				fadeImage.color = color3;
+				Color fadeColor = fadeImage.color;
+				fadeColor.a = Utility.easeOut(1f, 0f, watchGameOverDelta / 10f);
+				fadeImage.color = fadeColor;
 				watchGameOverDelta -= Time.deltaTime;
 				if (watchGameOverDelta <= 0f)
 				{
